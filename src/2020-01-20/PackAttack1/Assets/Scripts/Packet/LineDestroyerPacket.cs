@@ -72,7 +72,7 @@ public class HealingPacket : Packet
 
     //! Get type
     public override Type TypeGettor() {
-        return Type.Destroyer;
+        return Type.Healer;
     }
 
     //! Get probability to appear:
